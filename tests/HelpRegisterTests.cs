@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using TELVEVIO.CCW.MSP.PackageToolBase;
 using Xunit;
@@ -8,7 +9,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr.Tests
     /// Tests of HelpRegister against the HelpLibManager.exe stand-in.
     /// </summary>
     [Collection(TestHostCollection.NAME)]
-    public class HelpRegisterTests : System.IDisposable
+    public class HelpRegisterTests : IDisposable
     {
         /// <summary>
         /// The registry values and folders of the test.
