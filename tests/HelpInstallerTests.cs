@@ -66,6 +66,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr.Tests
                 {
                     new HelpInstaller().Install(packageDir, helpList, certificateFile);
 
+                    // Opened only after the import: an open store does not see what another adds.
                     store.Open(OpenFlags.ReadWrite);
                     Assert.Single(store.Certificates.Find(X509FindType.FindByThumbprint, certificate.Thumbprint, false));
                 }
