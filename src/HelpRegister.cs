@@ -249,8 +249,11 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
                 {
                     // Kill does not wait for the process to end. Killing a process you lack rights
                     // to, or one that has already exited, throws and stops the command before it
-                    // runs.
-                    proc.Kill();
+                    // runs. The process object is disposed either way.
+                    using (proc)
+                    {
+                        proc.Kill();
+                    }
                 }
             }
         }
