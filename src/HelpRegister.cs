@@ -310,9 +310,16 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
                 if (pro != null)
                 {
                     // Runs in finally, so a failing exit code is reported even when the wait loop
-                    // ended normally. An exception thrown here replaces one already in flight.
-                    HandleExitCode(pro.ExitCode, isRestore);
-                    pro.Close();
+                    // ended normally. An exception thrown here replaces one already in flight. The
+                    // process is closed even when the exit code throws.
+                    try
+                    {
+                        HandleExitCode(pro.ExitCode, isRestore);
+                    }
+                    finally
+                    {
+                        pro.Close();
+                    }
                 }
             }
         }
