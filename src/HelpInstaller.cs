@@ -8,7 +8,7 @@ using TELVEVIO.CCW.MSP.PackageToolBase;
 using TELVEVIO.CCW.MSP.Utilities;
 using TELVEVIO.CCW.MSP.Validation.Base;
 using Microsoft.Win32;
-#pragma warning disable
+
 namespace TELVEVIO.CCW.MSP.PackageHelpMgr
 {
     /// <summary>
