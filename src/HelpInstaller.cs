@@ -512,7 +512,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
             }
             catch (Exception exp)
             {
-                Logger.ErrorFormat(string.Format(MSPPackageHelpMgr.ERROR_BACKUPHELPFILES_FAILED, exp.Message));
+                Logger.ErrorFormat(MSPPackageHelpMgr.ERROR_BACKUPHELPFILES_FAILED, exp.Message);
             }
         }
 
@@ -541,7 +541,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
             }
             catch (Exception exp)
             {
-                Logger.ErrorFormat(string.Format(MSPPackageHelpMgr.ERROR_RESTOREHELPFILES_FAILED, exp.Message));
+                Logger.ErrorFormat(MSPPackageHelpMgr.ERROR_RESTOREHELPFILES_FAILED, exp.Message);
             }
         }
 
@@ -566,7 +566,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
             }
             catch (Exception exp)
             {
-                Logger.ErrorFormat(string.Format(MSPPackageHelpMgr.ERROR_CLEANBACKUPHELPFILES_FAILED, exp.Message));
+                Logger.ErrorFormat(MSPPackageHelpMgr.ERROR_CLEANBACKUPHELPFILES_FAILED, exp.Message);
             }
         }
 
