@@ -151,17 +151,14 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
         /// <returns>Helplibmanager installed path.</returns>
         private string GetHelpLibManagerInstallPath(string subKey)
         {
-            object resultObj = null;
             // Reads a value under HKLM\SOFTWARE\Microsoft\Help\v1.0. A missing value is fatal for
             // both registering and unregistering.
-            resultObj = GetMSPRegisterSys().GetLocalMachinekeyValue(HELPLIB_MANAGER_SUBKEY, subKey);
+            object resultObj = GetMSPRegisterSys().GetLocalMachinekeyValue(HELPLIB_MANAGER_SUBKEY, subKey);
             if (resultObj == null)
             {
                 AddErrorIssue(
-                    string.Format(
-                        string.Format(MSPPackageHelpMgr.ERROR_READ_REGISTER_FAILED, subKey)),
-                        string.Format(string.Format(
-                        MSPPackageHelpMgr.SOLUTION_READ_REGISTER_FAILED, subKey)));
+                    string.Format(MSPPackageHelpMgr.ERROR_READ_REGISTER_FAILED, subKey),
+                    string.Format(MSPPackageHelpMgr.SOLUTION_READ_REGISTER_FAILED, subKey));
 
                 // Throws with all issues gathered so far, including any from earlier calls on this
                 // instance.
@@ -186,8 +183,8 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
             catch (ApplicationException)
             {
                 AddErrorIssue(
-                    string.Format(MSPPackageHelpMgr.ERROR_GETCCWVERSION_FAILED),
-                    string.Format(MSPPackageHelpMgr.SOLUTION_GETCCWVERSION_FAILED));
+                    MSPPackageHelpMgr.ERROR_GETCCWVERSION_FAILED,
+                    MSPPackageHelpMgr.SOLUTION_GETCCWVERSION_FAILED);
 
                 throw new MSPPackageException(ErrorIssues);
             }
@@ -296,10 +293,8 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
                 else
                 {
                     AddErrorIssue(
-                      string.Format(
-                          MSPPackageHelpMgr.ERROR_LAUNCH_HELPLIBMGR_FAILED),
-                          string.Format(
-                          MSPPackageHelpMgr.SOLUTION_LAUNCH_HELPLIBMGR_FAILED));
+                        MSPPackageHelpMgr.ERROR_LAUNCH_HELPLIBMGR_FAILED,
+                        MSPPackageHelpMgr.SOLUTION_LAUNCH_HELPLIBMGR_FAILED);
 
                     // Thrown while pro is null, so the finally block skips exit-code handling.
                     throw new MSPPackageException(ErrorIssues);
@@ -346,7 +341,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
                 string desc = MSPPackageHelpMgr.ERROR_REGISTE_HELP_CMD_FAILED;
                 // During restore a failed command is only logged and no issue is added, so later
                 // errors do not include it.
-                if (isRestore == true)
+                if (isRestore)
                 {
                     // Don't throw error if restore failed
                     // because it means those help pkgs are damaged.
@@ -360,8 +355,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
                 else
                 {
                     AddErrorIssue(desc,
-                        string.Format(
-                            MSPPackageHelpMgr.SOLUTION_REGISTE_HELP_CMD_FAILED));
+                        MSPPackageHelpMgr.SOLUTION_REGISTE_HELP_CMD_FAILED);
 
                     throw new MSPPackageException(ErrorIssues);
                 }
