@@ -21,7 +21,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
     public class HelpInstaller : IHelpInstaller
     {
         /// <summary>
-        /// help directroy in regDB
+        /// help directory in regDB
         /// </summary>
         private const string HELP_DIR_SUBKEY = @"SOFTWARE\Fenlevio Automation\Common\Help";
 
@@ -75,12 +75,12 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
         /// </summary>
         public HelpInstaller()
         {
-            // The logger must be set before reading the registry, because GetHelpInstallDirctroy
+            // The logger must be set before reading the registry, because GetHelpInstallDirectory
             // logs through it when the value is missing.
             Logger = MSPPkgLogger.GetInstallLogger();
             // Read once per instance. If the registry value is absent this stays null, and every
             // later Path.Combine on it throws ArgumentNullException.
-            this.CCWHelpInstallDir = this.GetHelpInstallDirctroy();
+            this.CCWHelpInstallDir = this.GetHelpInstallDirectory();
             // This list is never cleared, so an exception thrown later by this instance also
             // carries every issue added before it.
             ErrorIssues = new List<ValidationIssue>();
@@ -400,7 +400,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
         /// Gets the help installation directory.
         /// </summary>
         /// <returns>The help installation directory.</returns>
-        private string GetHelpInstallDirctroy()
+        private string GetHelpInstallDirectory()
         {
             // The value is read from HKEY_LOCAL_MACHINE.
             object helpDir = GetMSPRegisterSys().GetLocalMachinekeyValue(HELP_DIR_SUBKEY, HELP_DIR_KEY);
