@@ -66,11 +66,6 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
         private const string SPAN_NODE_CLASS_ATTRIBUTE = "class";
 
         /// <summary>
-        /// The value of class which is attribute of span node class
-        /// </summary>
-        private const string SPAN_NODE_CLASS_ATTRIBUTE_VALUE = "name";
-
-        /// <summary>
         /// The name of a node
         /// </summary>
         private const string A_NODE = "a";
@@ -291,7 +286,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
 
                         // The span class "name" fills the Name property, which unregistering uses
                         // as the media book list.
-                        case SPAN_NODE_CLASS_ATTRIBUTE_VALUE:
+                        case HELP_DETAIL_NAME:
                             helpDetail.Name = xmlDetailSpanNode.InnerText;
 
                             break;
