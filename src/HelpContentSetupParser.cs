@@ -43,7 +43,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
         /// <summary>
         /// The name of locale, it's attribute of class
         /// </summary>
-        private const string HELP_DETAIL_LOCAL = "locale";
+        private const string HELP_DETAIL_LOCALE = "locale";
 
         /// <summary>
         /// The name of product, it's attribute of class
@@ -279,7 +279,7 @@ namespace TELVEVIO.CCW.MSP.PackageHelpMgr
 
                             break;
 
-                        case HELP_DETAIL_LOCAL:
+                        case HELP_DETAIL_LOCALE:
                             helpDetail.Locale = xmlDetailSpanNode.InnerText;
 
                             break;
